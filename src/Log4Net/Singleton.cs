@@ -8,7 +8,7 @@ namespace UnInstallService.Log4Net
     /// <summary>
     /// Logging Singleton
     /// </summary>
-    public class Singleton
+    public class Singleton : ILogService
     {
         /// <summary>
         /// Variable To Hold Logger Object
