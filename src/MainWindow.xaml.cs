@@ -148,7 +148,10 @@ namespace UnInstallService
             }
             catch (Exception ex)
             {
-                lblErrorMsg.Content = "Sorry! Error occured while uninstall, please contact admin";
+                // The label belongs to the UI thread, so it is set through the Dispatcher. The
+                // completed handler maps no message to -2, so this one stays.
+                e.Result = -2;
+                Dispatcher.Invoke(() => { lblErrorMsg.Content = "Sorry! Error occured while uninstall, please contact admin"; });
                 logservice.Fatal("MainWindow", "UninstallSoftware", ex.ToString());
             }
         }
