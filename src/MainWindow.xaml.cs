@@ -99,10 +99,9 @@ namespace UnInstallService
                     lblProgessMsg.Visibility = Visibility.Visible;
                     progressBar.Visibility = Visibility.Visible;
                     KeyValuePair<string, string> kp = (KeyValuePair<string, string>)cmbServices.SelectedItem;
-                    string name = kp.Value;
                     // SelectedValue is the Key, meaning the installer folder path. The service
                     // name comes from the pair's Value.
-                    bcLoad.RunWorkerAsync(new Dictionary<string, string>() { { "ServiceName", name.ToString() }, { "ServicePath", cmbServices.SelectedValue.ToString() } });
+                    bcLoad.RunWorkerAsync(new Dictionary<string, string>() { { "ServiceName", kp.Value }, { "ServicePath", cmbServices.SelectedValue.ToString() } });
                 }
                 else
                 {
@@ -180,9 +179,7 @@ namespace UnInstallService
                        ServiceInstaller ins = new ServiceInstaller();
                        // ServiceInstaller.Uninstall needs a Context before it runs. An empty
                        // command line gives it no options.
-                       InstallContext Context = new InstallContext("", null);
-
-                       ins.Context = Context;
+                       ins.Context = new InstallContext("", null);
 
                        ins.ServiceName = svcName;
                        ins.Uninstall(null);
@@ -292,11 +289,10 @@ namespace UnInstallService
         {
             try
             {
-                string searchChar = WSParameterName;
             var baseDir = new DirectoryInfo(txtServiceInstallerpath.Text ?? "");
             // The configured name is used as a file search pattern across every subfolder. Each
             // match adds one candidate, so two matching files in one folder add that folder twice.
-            var files = baseDir.GetFiles(searchChar, SearchOption.AllDirectories);
+            var files = baseDir.GetFiles(WSParameterName, SearchOption.AllDirectories);
 
             var uninstallableService = new List<KeyValuePair<string, string>>();
 
