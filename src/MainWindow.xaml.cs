@@ -25,7 +25,7 @@ namespace UnInstallService
         private readonly BackgroundWorker bcLoad = new BackgroundWorker();
         private int milliseconds = 1000;
         Log4Net.Singleton logservice = Log4Net.Singleton.GetObject(typeof(MainWindow));
-        string WSParameterName = System.Convert.ToString(ConfigurationManager.AppSettings["WSParameterName"]);
+        string WSParameterName = ConfigurationManager.AppSettings["WSParameterName"];
         public MainWindow()
         {
             InitializeComponent();
@@ -39,7 +39,7 @@ namespace UnInstallService
 
         private void InitializeControls()
         {
-            txtServiceInstallerpath.Text = System.Convert.ToString(ConfigurationManager.AppSettings["ServiceInstallerpath"]);
+            txtServiceInstallerpath.Text = ConfigurationManager.AppSettings["ServiceInstallerpath"];
             btnUnInstallServices.IsEnabled = false;
 
             lblProgessMsg.Visibility = Visibility.Hidden;
