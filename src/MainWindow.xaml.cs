@@ -302,11 +302,11 @@ namespace UnInstallService
 
                
                 // The parent of a folder path ending in a backslash is that folder itself, so
-                // parentDir is the installer folder and parentDir.Parent is the folder one level
-                // up.
-                var parentDir = Directory.GetParent(instDir.EndsWith("\\") ? instDir : instDir + "\\");
-                var ParentDir = parentDir.Parent.FullName.EndsWith("\\") ?
-                        parentDir.Parent.FullName : parentDir.Parent.FullName + "\\";
+                // installerFolder is the installer folder and installerFolder.Parent is the folder
+                // one level up.
+                var installerFolder = Directory.GetParent(instDir.EndsWith("\\") ? instDir : instDir + "\\");
+                var parentPath = installerFolder.Parent.FullName.EndsWith("\\") ?
+                        installerFolder.Parent.FullName : installerFolder.Parent.FullName + "\\";
 
 
 
@@ -315,12 +315,12 @@ namespace UnInstallService
                 // Stripping the parent path with its trailing backslash leaves the installer
                 // folder's own name. For example, C:\Inst\MySvc becomes MySvc, and it must equal a
                 // registered service name for the entry to be listed.
-                var service = ServiceController.GetServices().FirstOrDefault(svc => svc.ServiceName == f.DirectoryName.Replace(ParentDir, ""));
+                var service = ServiceController.GetServices().FirstOrDefault(svc => svc.ServiceName == f.DirectoryName.Replace(parentPath, ""));
                 if (service != null)
                 {
                     // Key is the full installer folder, used later as the delete path. Value is
                     // the service name, shown in the combo box through DisplayMemberPath.
-                    uninstallableService.Add(new KeyValuePair<string, string>(f.DirectoryName, f.DirectoryName.Replace(ParentDir, "")));
+                    uninstallableService.Add(new KeyValuePair<string, string>(f.DirectoryName, f.DirectoryName.Replace(parentPath, "")));
                 }
             }
 
