@@ -210,8 +210,6 @@ namespace UnInstallService
             {
                 lblProgessMsg.Visibility = Visibility.Hidden;
                 progressBar.Visibility = Visibility.Hidden;
-                // Convert.ToInt32 of a null result gives 0, so a worker that ends without setting
-                // a result is reported as a success.
                 if (System.Convert.ToInt32(e.Result) == 0)
                 {
                     // The list is searched again so the removed service disappears from the combo
